@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using System.Text.RegularExpressions; //正则表达式
+
+public class GetProblem : MonoBehaviour
+{
+    public   TextAsset LXH;
+    public static GetProblem _instance;
+    public   TextAsset TXH;
+    public   TextAsset HELP;
+
+    private int         helpShowType;                 //是否是游戏教程
+
+    private List<ProblemInfoClass> problemDic = new List<ProblemInfoClass>();
+    public static List<int> saveDic = new List<int>();       //未出现的Key
+    
+    /// <summary>
+    /// The instance is set and the file parsed in Awake, ahead of GameAction.Start, which reads the
+    /// pool.
+    /// </summary>
+    void Awake() {
+        helpShowType = PlayerPrefs.GetInt(config.gameHelp);   //查看游戏教程
+        _instance = this;
+        explainTxt();
+    }
+
+    public int getCount() {     //有多少题目
+        return saveDic.Count;
+    }
+    public ProblemInfoClass getProblemInfoById(int id)
+    {     //相应的Key怎么
+        ProblemInfoClass info = new ProblemInfoClass();
+        // id indexes saveDic, the unused keys, not problemDic itself.
+        info = problemDic[saveDic[id]];
+        return info;
+    }
+
+    public void deleteById(int id)
+    {
+        saveDic.RemoveAt(id);
+    }
+
+    public void restartGetProblem() {
+        if (saveDic.Count<=0)
+        {
+            for (int i = 0; i < problemDic.Count; i++)
+            {
+                saveDic.Add(i);
+            }
+        }
+    }
+
+    public void explainTxt() {
+        string   problemStr;
+        if (globe.LeveLSumber == config.gameLevelTXH)
+        {
+            problemStr = TXH.text;
+        }
+        else {
+            problemStr = LXH.text;
+        }
+
+        helpShowType = PlayerPrefs.GetInt(config.gameHelp);   //查看游戏教程
+        // Help flag 0 replaces either level with the tutorial file.
+        if (helpShowType==0)
+        {
+            problemStr = HELP.text;
+        }
+        problemDic = new List<ProblemInfoClass>();
+        // Each line needs 6 comma fields, and field 4 must be "type/number"; a blank or short
+        // line, such as a trailing newline, throws.
+        string[] row=problemStr.Split('\n');
+        int count=0;
+        foreach (string sRow in row) {
+            string[] tempStr=sRow.Split(',');
+            ProblemInfoClass info = new ProblemInfoClass();
+            
+            info.id = count;
+            info.questions = tempStr[0];
+            info.translation = tempStr[1];
+            info.answer = tempStr[2];
+            info.rightLocation = int.Parse(tempStr[3]);
+            string[] tempStr1 = tempStr[4].Split('/');
+            info.gameType = tempStr1[0];
+            info.answerId = int.Parse(tempStr1[1]);
+            info.musicName = tempStr[5];
+            problemDic.Add(info);
+            count++;
+        }
+        // A fresh empty pool is filled with every index 0..n-1.
+        saveDic = new List<int>();
+        restartGetProblem();
+    }
+
+    
+}
+/// <summary>
+/// 题库类class
+/// </summary>
+public class ProblemInfoClass
+{
+    public int      id;
+    public string   questions;   //问题
+    public string   translation; //正确翻译
+    public string   answer;   //选项
+    public int      rightLocation; //正确位置
+    public string   musicName;
+    public string   gameType;   //游戏模式
+    public int      answerId;   //选中答案前往的场景
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds audio clips set in the inspector.
+/// </summary>
+public class saveMusicAll : MonoBehaviour {
+
+	public AudioClip[] audioArray;
+
+}
