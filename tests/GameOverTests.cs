@@ -77,6 +77,7 @@ public class GameOverTests
     {
         LoseAllLives();
         Assert.Contains("scene 0 loaded", Host.Run("tap returnIndexButton"));
+        Assert.True(Host.Shown("startButton") && !Host.Shown("exit"));
         Assert.Equal(config.maxHp, GameAction.hp);
         Assert.Empty(GetProblem.saveDic);
 

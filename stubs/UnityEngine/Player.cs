@@ -44,7 +44,10 @@ namespace UnityEngine
             scenes[index] = build;
         }
 
-        /// <summary>Replaces the scene with the one registered for index, then runs every Awake.</summary>
+        /// <summary>
+        /// Replaces the scene with the one registered for index, then runs every Awake, then Start
+        /// for the active objects.
+        /// </summary>
         public static void Load(int index)
         {
             pendingLoad = null;
@@ -61,6 +64,7 @@ namespace UnityEngine
             foreach (var behaviour in behaviours.ToArray())
                 Call(behaviour, "Awake");
             Log($"scene {index} loaded");
+            StartActive();
         }
 
         /// <summary>
@@ -70,14 +74,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            foreach (var behaviour in behaviours.ToArray())
-            {
-                if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
-                {
-                    behaviour.started = true;
-                    Call(behaviour, "Start");
-                }
-            }
+            StartActive();
             EachActive("Update");
             foreach (var routine in routines.ToArray())
             {
@@ -96,6 +93,19 @@ namespace UnityEngine
             {
                 async.isDone = true;
                 Load(async.sceneIndex);
+            }
+        }
+
+        /// <summary>Start, once, for each behaviour whose object is active, in the order they were added.</summary>
+        private static void StartActive()
+        {
+            foreach (var behaviour in behaviours.ToArray())
+            {
+                if (!behaviour.started && behaviour.gameObject.activeInHierarchy)
+                {
+                    behaviour.started = true;
+                    Call(behaviour, "Start");
+                }
             }
         }
 
