@@ -36,7 +36,7 @@ public class GameOverTests
     {
         LoseAllLives();
         var output = Host.Run("movie 5", "tap aBlood", "wait 0.5");
-        Assert.Contains("movie e.avi played for 5 s\norientation LandscapeLeft", output.Replace("\r", ""));
+        Assert.Contains("orientation LandscapeLeft\nmovie e.avi played for 5 s", output.Replace("\r", ""));
         Assert.Contains("orientation Portrait", output);
         Assert.True(Host.Shown("CanvasGameOver"));
         Assert.Equal(0, GameAction.hp);

@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static double pausedSeconds;
         internal static int? pendingLoad;
         internal static AsyncOperation pendingAsync;
+        internal static string pendingMovie;
 
         /// <summary>The key the host holds during the next frame.</summary>
         public static KeyCode heldKey;
@@ -69,7 +70,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Start for each behaviour newly active, Update, the coroutines that are due,
-        /// OnGUI, then a scene load that was asked for.
+        /// OnGUI, then a full-screen movie or a scene load that was asked for.
         /// </summary>
         public static void Frame()
         {
@@ -86,6 +87,12 @@ namespace UnityEngine
             }
             EachActive("OnGUI");
             heldKey = KeyCode.None;
+            if (pendingMovie != null)
+            {
+                Log($"movie {pendingMovie} played for {movieSeconds} s");
+                pausedSeconds += movieSeconds;
+                pendingMovie = null;
+            }
             var async = pendingAsync;
             if (pendingLoad is int index)
                 Load(index);
@@ -289,13 +296,12 @@ namespace UnityEngine
     public static class Handheld
     {
         /// <summary>
-        /// The device's player runs the movie for the time the host set, the game paused meanwhile:
-        /// real time moves on by that time, game time does not.
+        /// At the end of the frame the device's player runs the movie for the time the host set, the
+        /// game paused meanwhile: real time moves on by that time, game time does not.
         /// </summary>
         public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
         {
-            Player.Log($"movie {path} played for {Player.movieSeconds} s");
-            Player.pausedSeconds += Player.movieSeconds;
+            Player.pendingMovie = path;
         }
     }
 }
