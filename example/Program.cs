@@ -55,7 +55,7 @@ public static class Commands
                 Player.guiTap = null;
                 break;
             case "wait" when number:
-                for (var i = 0; i < Math.Round(value * 30) && !Player.quit; i++)
+                for (var i = 0; i < Math.Round(value * Player.FramesPerSecond) && !Player.quit; i++)
                     Player.Frame();
                 break;
             case "movie" when number:

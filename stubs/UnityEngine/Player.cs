@@ -11,7 +11,8 @@ namespace UnityEngine
 {
     public static class Player
     {
-        public const float FrameSeconds = 1f / 30;
+        public const int FramesPerSecond = 30;
+        public const float FrameSeconds = 1f / FramesPerSecond;
         /// <summary>How long an asynchronous scene load takes, in game time, as on a device.</summary>
         public const double AsyncLoadSeconds = 3;
 
@@ -33,7 +34,7 @@ namespace UnityEngine
         public static float movieSeconds;
         public static bool quit;
 
-        internal static double gameTime => frame / 30.0;
+        internal static double gameTime => frame / (double)FramesPerSecond;
 
         public static void Log(string line)
         {
