@@ -68,9 +68,9 @@ public class GetProblem : MonoBehaviour
             problemStr = HELP.text;
         }
         problemDic = new List<ProblemInfoClass>();
-        // Each line needs 6 comma fields, and field 4 must be "type/number"; a blank or short
-        // line, such as a trailing newline, throws.
-        string[] row=problemStr.Split('\n');
+        // Each line needs 6 comma fields, and field 4 must be "type/number"; empty lines, such as
+        // a trailing newline, are skipped.
+        string[] row=problemStr.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         int count=0;
         foreach (string sRow in row) {
             string[] tempStr=sRow.Split(',');

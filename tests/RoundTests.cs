@@ -119,6 +119,16 @@ public class RoundTests
     }
 
     [Fact]
+    public void EmptyLinesInAQuestionFileAreSkipped()
+    {
+        Host.ToGame();
+        var lines = Host.Questions("LXH.txt").Select(fields => string.Join(",", fields));
+        GetProblem._instance.LXH = new TextAsset(string.Join("\n\n", lines) + "\n");
+        GetProblem._instance.explainTxt();
+        Assert.Equal(Host.Questions("LXH.txt").Length, GetProblem._instance.getCount());
+    }
+
+    [Fact]
     public void ReplayAndNextDrawEveryQuestionOnceThenRefill()
     {
         Host.ToGame();
