@@ -27,8 +27,8 @@ public class GameAction : MonoBehaviour
     public Sprite         lostSprite;
     public Sprite         ordinarySprite;
 
-    private List<int>     randomInt=new List<int>();
-    private List<int>     basicSumber=new List<int>();
+    private List<int>     answerSlots=new List<int>();
+    private List<int>     freeSlots=new List<int>();
 
     private Image         bigGhost;
     private Animator      actAnimator;
@@ -79,7 +79,7 @@ public class GameAction : MonoBehaviour
         ProblemInfoClass problemInfo = new ProblemInfoClass();
 
         problemInfo = GetProblem._instance.getProblemInfoById(randomRange);
-        if (globe.LeveLSumber == config.gameLevelLXH)
+        if (globe.LevelNumber == config.gameLevelLXH)
         {
             musicSourc.clip = Resources.Load("musicLXH/" + problemInfo.musicName) as AudioClip;
         }
@@ -101,35 +101,35 @@ public class GameAction : MonoBehaviour
 
         // There must be no more choices than answer slots, or the slot draw below runs out of
         // indices.
-        string[] answeTemp = problemInfo.answer.Split('/');
-        int     addNum = answeTemp.Length;
+        string[] answers = problemInfo.answer.Split('/');
+        int     answerCount = answers.Length;
 
         for (int i = 0, length = answetTextArray.Length; i < length; i++)
         {
-            basicSumber.Add(i);
+            freeSlots.Add(i);
         }
-        randomInt = new List<int>();
-        // Picks addNum distinct slot indices without repeats; with 4 slots and 3 choices one slot
-        // keeps its old text.
-        for(int i=0;i<addNum;i++){
-            int randomAll=Random.Range(0,basicSumber.Count);
-            randomInt.Add(basicSumber[randomAll]);
-            basicSumber.RemoveAt(randomAll);
+        answerSlots = new List<int>();
+        // Picks answerCount distinct slot indices without repeats; with 4 slots and 3 choices one
+        // slot keeps its old text.
+        for(int i=0;i<answerCount;i++){
+            int pick=Random.Range(0,freeSlots.Count);
+            answerSlots.Add(freeSlots[pick]);
+            freeSlots.RemoveAt(pick);
         }
         // The pool of slot indices is emptied so the next call starts again from 0..slots-1.
-        basicSumber=new List<int>();
+        freeSlots=new List<int>();
 
-        string[] addTextArray = new string[] { "A", "B", "C", "D" };
+        string[] letters = new string[] { "A", "B", "C", "D" };
 
-        for (int i = 0; i < addNum; i++)
+        for (int i = 0; i < answerCount; i++)
         {
-            gameInfo varGameInfo=answetTextArray[randomInt[i]].gameObject.GetComponent<gameInfo>();
-            varGameInfo.selfLocal = i;
-            varGameInfo.rightId = problemInfo.rightLocation;
-            varGameInfo.winId = problemInfo.answerId;
+            gameInfo slotInfo=answetTextArray[answerSlots[i]].gameObject.GetComponent<gameInfo>();
+            slotInfo.selfLocal = i;
+            slotInfo.rightId = problemInfo.rightLocation;
+            slotInfo.winId = problemInfo.answerId;
             // The letter follows the slot, not the choice, so labels stay in A-D order on screen
             // while the choices move.
-            answetTextArray[randomInt[i]].text = addTextArray[randomInt[i]] + "." + answeTemp[i];
+            answetTextArray[answerSlots[i]].text = letters[answerSlots[i]] + "." + answers[i];
         }
 
     }

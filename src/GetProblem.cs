@@ -53,7 +53,7 @@ public class GetProblem : MonoBehaviour
 
     public void explainTxt() {
         string   problemStr;
-        if (globe.LeveLSumber == config.gameLevelTXH)
+        if (globe.LevelNumber == config.gameLevelTXH)
         {
             problemStr = TXH.text;
         }
@@ -70,21 +70,21 @@ public class GetProblem : MonoBehaviour
         problemDic = new List<ProblemInfoClass>();
         // Each line needs 6 comma fields, and field 4 must be "type/number"; empty lines, such as
         // a trailing newline, are skipped.
-        string[] row=problemStr.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] rows=problemStr.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         int count=0;
-        foreach (string sRow in row) {
-            string[] tempStr=sRow.Split(',');
+        foreach (string sRow in rows) {
+            string[] fields=sRow.Split(',');
             ProblemInfoClass info = new ProblemInfoClass();
             
             info.id = count;
-            info.questions = tempStr[0];
-            info.translation = tempStr[1];
-            info.answer = tempStr[2];
-            info.rightLocation = int.Parse(tempStr[3]);
-            string[] tempStr1 = tempStr[4].Split('/');
-            info.gameType = tempStr1[0];
-            info.answerId = int.Parse(tempStr1[1]);
-            info.musicName = tempStr[5];
+            info.questions = fields[0];
+            info.translation = fields[1];
+            info.answer = fields[2];
+            info.rightLocation = int.Parse(fields[3]);
+            string[] typeAndAnswerId = fields[4].Split('/');
+            info.gameType = typeAndAnswerId[0];
+            info.answerId = int.Parse(typeAndAnswerId[1]);
+            info.musicName = fields[5];
             problemDic.Add(info);
             count++;
         }

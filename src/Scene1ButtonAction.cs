@@ -33,7 +33,7 @@ public class Scene1ButtonAction : MonoBehaviour
     {
         if (goHelp(config.gameLevelLXH))
         {
-            globe.LeveLSumber = config.gameLevelLXH;
+            globe.LevelNumber = config.gameLevelLXH;
             Application.LoadLevel(config.gameLevelLoad);
         }
     }
@@ -42,7 +42,7 @@ public class Scene1ButtonAction : MonoBehaviour
     {
         if (goHelp(config.gameLevelTXH))
         {
-            globe.LeveLSumber = config.gameLevelTXH;
+            globe.LevelNumber = config.gameLevelTXH;
             Application.LoadLevel(config.gameLevelLoad);
         }
     }
@@ -53,7 +53,7 @@ public class Scene1ButtonAction : MonoBehaviour
     private bool goHelp(int level) {
         if (helpType == 0)
         {
-            globe.LeveLSumber = level;
+            globe.LevelNumber = level;
             Application.LoadLevel(config.gameLevelLoad);
             return  false;
         }

@@ -11,7 +11,7 @@ public class Scene3ButtonAction : MonoBehaviour
     private Button    down1;
     private Button    down2;
     private Button    down3;
-    private Button    downLoadColse;
+    private Button    downLoadClose;
     private Button    returnIndexButton;
 
     private float     newTime=0;
@@ -36,8 +36,8 @@ public class Scene3ButtonAction : MonoBehaviour
         returnIndexButton.onClick.AddListener(()=>{sceneButtonAction.returnIndexOnClick(); });
 
 
-        downLoadColse = downLoadObj.transform.FindChild("colse").GetComponent<Button>();
-        downLoadColse.onClick.AddListener(() => { downBoxColse(); });
+        downLoadClose = downLoadObj.transform.FindChild("colse").GetComponent<Button>();
+        downLoadClose.onClick.AddListener(() => { downBoxClose(); });
 
         aBlood.onClick.AddListener(() => { onClickABlood(); });
         allBlood.onClick.AddListener(() => { onClickAllBlood(); });
@@ -123,7 +123,7 @@ public class Scene3ButtonAction : MonoBehaviour
         downLoadLast();
     }
 
-    public void downBoxColse()
+    public void downBoxClose()
     {
         downLoadObj.SetActive(false);
     }
@@ -143,7 +143,7 @@ public class Scene3ButtonAction : MonoBehaviour
         // switching canvases.
         selectLostGhost.alpha = 0;
         gameActionScript.hpShow();
-        downBoxColse();
+        downBoxClose();
         gameOverScene.SetActive(false);
         selfGameOverScene.SetActive(true);
     }

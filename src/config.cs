@@ -21,6 +21,6 @@ public class config{
     /// Left unset, so it stays 0 and returning to the index loads scene 0.
     /// </summary>
     public static int gameStart; //游戏入口
-    public static int musicPosint;  //背景音乐开头位置
+    public static int musicPosition;  //背景音乐开头位置
 
 }

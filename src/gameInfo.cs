@@ -6,7 +6,7 @@ public class gameInfo : MonoBehaviour
     public int rightId;  //info.rightId  在这道题里面的rightLocation信息
     public int winId;  //information
 
-    private GameObject  geameActionObj;
+    private GameObject  gameActionObj;
     private GameAction   info;
     private GameObject  selectGhost;
     private CanvasGroup ghostCanvasGroup;
@@ -15,8 +15,8 @@ public class gameInfo : MonoBehaviour
     private CanvasGroup ghostLostCanvasGroup;
     void Start()
     {
-        geameActionObj = GameObject.Find("GameAction");
-        info = geameActionObj.GetComponent<GameAction>();
+        gameActionObj = GameObject.Find("GameAction");
+        info = gameActionObj.GetComponent<GameAction>();
 
         selectGhost = GameObject.Find("selectGhost");
         ghostCanvasGroup = selectGhost.GetComponent<CanvasGroup>();

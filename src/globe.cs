@@ -4,10 +4,10 @@ using UnityEngine;
 /// Holds the chosen level across scene loads, as static fields survive loading.
 /// </summary>
 public class globe {
-    private static int    levelSumber;
-    public static int LeveLSumber
+    private static int    levelNumber;
+    public static int LevelNumber
     {
-        get { return levelSumber; }
-        set { levelSumber = value; }
+        get { return levelNumber; }
+        set { levelNumber = value; }
     }
 }

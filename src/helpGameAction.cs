@@ -40,8 +40,8 @@ public class helpGameAction : MonoBehaviour {
 	private GameObject nextLevelButton;
 	private depthAction depthMaskAnimation;
 	public List<GameObject> lifeArray = new List<GameObject>();
-	private List<int> randomInt = new List<int>();
-	private List<int> basicSumber = new List<int>();
+	private List<int> answerSlots = new List<int>();
+	private List<int> freeSlots = new List<int>();
 
 	/// <summary>
 	/// Static, so lives carry over between scene loads and are not reset when this object starts
@@ -82,13 +82,13 @@ public class helpGameAction : MonoBehaviour {
 		helpButton.onClick.AddListener(() =>
 		{
 			selectGhostObj.GetComponent<CanvasGroup>().alpha=1;
-			win(config.musicPosint);
-			PlayerPrefs.SetInt(config.gameHelp,config.musicPosint);
+			win(config.musicPosition);
+			PlayerPrefs.SetInt(config.gameHelp,config.musicPosition);
 			GetProblem._instance.explainTxt();
 		});
 	}
 
-	IEnumerator newxLevelOnClickShow()
+	IEnumerator nextLevelShow()
 	{
 		// Waits for the win animation to play before offering the next level; with the one-second
 		// delay in musicSourcPlay this is about 7.6 seconds after win.
@@ -106,34 +106,34 @@ public class helpGameAction : MonoBehaviour {
 		problemCount=GetProblem._instance.getCount();
 		randomRange=Random.Range(0,problemCount);
 		helpType=PlayerPrefs.GetInt(config.gameHelp);
-		// The question is always chosen by config.musicPosint, so the random index above does not
+		// The question is always chosen by config.musicPosition, so the random index above does not
 		// pick it.
-		ProblemInfoClass problemInfo=GetProblem._instance.getProblemInfoById(config.musicPosint);
+		ProblemInfoClass problemInfo=GetProblem._instance.getProblemInfoById(config.musicPosition);
 		musicSourc.clip=Resources.Load("musicLXH/"+problemInfo.musicName) as AudioClip;
 		questionsText.text=problemInfo.questions+"\n----这是什么鬼？";
 		string[] answers=problemInfo.answer.Split('/');
 		int answerCount=answers.Length;
 		for(int i=0;i<answetTextArray.Length;i++)
 		{
-			basicSumber.Add(i);
+			freeSlots.Add(i);
 		}
-		// randomInt is the identity order 0..answerCount-1, so answer i goes to slot i with letter
+		// answerSlots is the identity order 0..answerCount-1, so answer i goes to slot i with letter
 		// A, B, C or D.
-		randomInt=new List<int>();
+		answerSlots=new List<int>();
 		for(int i=0;i<answerCount;i++)
 		{
-			randomInt.Add(i);
+			answerSlots.Add(i);
 		}
-		basicSumber=new List<int>();
+		freeSlots=new List<int>();
 		string[] letters=new string[]{"A","B","C","D"};
 		// answerCount must not exceed answetTextArray.Length or four, or the indexing fails.
 		for(int i=0;i<answerCount;i++)
 		{
-			helpGameInfo gameInfo=answetTextArray[randomInt[i]].transform.parent.GetComponent<helpGameInfo>();
-			gameInfo.selfLocal=i;
-			gameInfo.rightId=problemInfo.rightLocation;
-			gameInfo.winId=problemInfo.answerId;
-			answetTextArray[randomInt[i]].text=letters[randomInt[i]]+"."+answers[i];
+			helpGameInfo slotInfo=answetTextArray[answerSlots[i]].transform.parent.GetComponent<helpGameInfo>();
+			slotInfo.selfLocal=i;
+			slotInfo.rightId=problemInfo.rightLocation;
+			slotInfo.winId=problemInfo.answerId;
+			answetTextArray[answerSlots[i]].text=letters[answerSlots[i]]+"."+answers[i];
 		}
 		// Preloads the game scene while the round runs; it stays held until newxLevelOnClick
 		// allows activation.
@@ -170,7 +170,7 @@ public class helpGameAction : MonoBehaviour {
 		{
 			playMusicFunction();
 		}
-		StartCoroutine(newxLevelOnClickShow());
+		StartCoroutine(nextLevelShow());
 	}
 
 	void playAudioFunction()

@@ -6,7 +6,7 @@ public class helpGameInfo : MonoBehaviour {
 	public int selfLocal;
 	public int rightId;
 	public int winId;
-	private GameObject geameActionObj;
+	private GameObject gameActionObj;
 	private helpGameAction info;
 	private GameObject selectGhost;
 	private CanvasGroup ghostCanvasGroup;
@@ -16,8 +16,8 @@ public class helpGameInfo : MonoBehaviour {
 	void Start () 
 	{
 
-		geameActionObj=GameObject.Find("GameAction");
-		info=geameActionObj.GetComponent<helpGameAction>();
+		gameActionObj=GameObject.Find("GameAction");
+		info=gameActionObj.GetComponent<helpGameAction>();
 		selectGhost = GameObject.Find("selectGhost");
 		ghostCanvasGroup=selectGhost.GetComponent<CanvasGroup>();
 		selectLostGhost=GameObject.Find("selectLostGhost");

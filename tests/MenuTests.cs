@@ -29,7 +29,7 @@ public class MenuTests
         Host.Run("load 0");
         Assert.Equal(0, PlayerPrefs.GetInt(config.gameHelp));
         Assert.Contains("scene 3 loaded", Host.Run($"tap {button}"));
-        Assert.Equal(level, globe.LeveLSumber);
+        Assert.Equal(level, globe.LevelNumber);
     }
 
     [Fact]
