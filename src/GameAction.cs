@@ -35,7 +35,7 @@ public class GameAction : MonoBehaviour
     
     public AudioClip      kaca;
     public AudioClip      dudu;
-    private GameObject    selfGameOverScene;
+    private GameObject    gameCanvas;
     private GameObject    gameOverScene;
     private bool          musicPlayType;
 
@@ -47,7 +47,7 @@ public class GameAction : MonoBehaviour
     /// </summary>
     void Start()
     {
-        selfGameOverScene = GameObject.Find("Canvas");
+        gameCanvas = GameObject.Find("Canvas");
         gameOverScene = GameObject.Find("CanvasGameOver");
         gameOverScene.SetActive(false);
 
@@ -207,7 +207,7 @@ public class GameAction : MonoBehaviour
         // Only exactly 0 swaps to the game-over canvas.
         if (hp == 0)
         {
-            selfGameOverScene.SetActive(false);
+            gameCanvas.SetActive(false);
             gameOverScene.SetActive(true);
         }
     }

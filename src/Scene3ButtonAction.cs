@@ -15,7 +15,7 @@ public class Scene3ButtonAction : MonoBehaviour
     private Button    returnIndexButton;
 
     private float     newTime=0;
-    private GameObject selfGameOverScene;
+    private GameObject gameCanvas;
     private GameObject gameOverScene;
     private GameAction gameActionScript;
     private CanvasGroup selectLostGhost;
@@ -23,8 +23,8 @@ public class Scene3ButtonAction : MonoBehaviour
     void Start()
     {
         gameOverScene = GameObject.Find("CanvasGameOver");
-        selfGameOverScene = GameObject.Find("Canvas");
-        selectLostGhost = selfGameOverScene.transform.FindChild("backImage/gameShow/selectLostGhost").GetComponent<CanvasGroup>();
+        gameCanvas = GameObject.Find("Canvas");
+        selectLostGhost = gameCanvas.transform.FindChild("backImage/gameShow/selectLostGhost").GetComponent<CanvasGroup>();
         gameActionScript = GameObject.Find("GameAction").GetComponent<GameAction>();
         aBlood = GameObject.Find("aBlood").GetComponent<Button>();
         allBlood = GameObject.Find("allBlood").GetComponent<Button>();
@@ -91,7 +91,7 @@ public class Scene3ButtonAction : MonoBehaviour
         {
             GameAction.hp = config.oneHp;
             gameOverScene.SetActive(false);
-            selfGameOverScene.SetActive(true);
+            gameCanvas.SetActive(true);
             updateGamePage();
         }
         // The orientation is restored whether or not the reward was given.
@@ -145,7 +145,7 @@ public class Scene3ButtonAction : MonoBehaviour
         gameActionScript.hpShow();
         downBoxClose();
         gameOverScene.SetActive(false);
-        selfGameOverScene.SetActive(true);
+        gameCanvas.SetActive(true);
     }
 
 

@@ -29,7 +29,7 @@ public class helpGameAction : MonoBehaviour {
 	private Animator actAnimator;
 	public AudioClip kaca;
 	public AudioClip dudu;
-	private GameObject selfGameOverScene;
+	private GameObject gameCanvas;
 	private bool musicPlayType;
 	private GameObject help;
 	private int helpType;
@@ -54,7 +54,7 @@ public class helpGameAction : MonoBehaviour {
 		fingerGameObj=GameObject.Find("Finger");
 		nextLevelButton=GameObject.Find("nextLevelButton");
 		depthMask=GameObject.Find("depthMask");
-		selfGameOverScene=GameObject.Find("Canvas");
+		gameCanvas=GameObject.Find("Canvas");
 		helpShow();
 		actAnimator=GameObject.Find("Animation").GetComponent<Animator>();
 		actAnimator.enabled=false;
@@ -72,11 +72,11 @@ public class helpGameAction : MonoBehaviour {
 
 	void helpShow()
 	{
-		help=selfGameOverScene.transform.FindChild("help").gameObject;
+		help=gameCanvas.transform.FindChild("help").gameObject;
 		help.SetActive(false);
 		helpType=PlayerPrefs.GetInt(config.gameHelp);
 		help.SetActive(true);
-		helpButton=selfGameOverScene.transform.FindChild("helpButton").GetComponent<Button>();
+		helpButton=gameCanvas.transform.FindChild("helpButton").GetComponent<Button>();
 		// The help button answers for the player: it shows the ghost, forces a win and stores the
 		// current song position in the help key.
 		helpButton.onClick.AddListener(() =>
@@ -198,7 +198,7 @@ public class helpGameAction : MonoBehaviour {
 		// At zero lives the whole canvas is hidden.
 		if(hp==0)
 		{
-			selfGameOverScene.SetActive(false);
+			gameCanvas.SetActive(false);
 		}
 	}
 
