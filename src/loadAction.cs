@@ -5,15 +5,15 @@ using UnityEngine.UI;
 public class loadAction : MonoBehaviour {
 	public List<Sprite> ghostTwo;
 	private Image ghostImage;
-	private Text loadLow;
+	private Text loadText;
 
 	string load="Loading";
 	private float lastTime=0.5f;
 	private float newTime;
 	int ghostTwoCount;
-	int newShowpoint;
+	int ghostIndex;
 	//控制读取中显示
-	private int loadNew;
+	private int dotCount;
 	private int loadMax=5;
 	private int helpType;
 
@@ -23,10 +23,10 @@ public class loadAction : MonoBehaviour {
 	void Start () 
 	{
 		ghostImage=GameObject.Find("Canvas/Panel/ghostImage").GetComponent<Image>();
-		loadLow=GameObject.Find("Canvas/Panel/load").GetComponent<Text>();
+		loadText=GameObject.Find("Canvas/Panel/load").GetComponent<Text>();
 		helpType=PlayerPrefs.GetInt(config.gameHelp);
-		newShowpoint=0;
-		ghostImage.sprite=ghostTwo[newShowpoint];
+		ghostIndex=0;
+		ghostImage.sprite=ghostTwo[ghostIndex];
 		ghostTwoCount=ghostTwo.Count;
 		StartCoroutine(loadScene());
 	}
@@ -39,19 +39,19 @@ public class loadAction : MonoBehaviour {
 		newTime+=Time.deltaTime;
 		if(newTime>lastTime)
 		{
-			newShowpoint++;
+			ghostIndex++;
 			// Modulo wraps the frame index, so ghostTwo must not be empty.
-			ghostImage.sprite=ghostTwo[newShowpoint%ghostTwoCount];
+			ghostImage.sprite=ghostTwo[ghostIndex%ghostTwoCount];
 			newTime=0;
 			string addPoint=string.Empty;
-			for(int i=0;i<loadNew;i++)
+			for(int i=0;i<dotCount;i++)
 			{
 				addPoint+=".";
 			}
-			loadNew++;
-			if(loadNew==loadMax)
-				loadNew=0;
-			loadLow.text=load+addPoint;
+			dotCount++;
+			if(dotCount==loadMax)
+				dotCount=0;
+			loadText.text=load+addPoint;
 		}
 	}
 
