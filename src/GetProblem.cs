@@ -12,7 +12,7 @@ public class GetProblem : MonoBehaviour
 
     private int         helpShowType;                 //是否是游戏教程
 
-    private List<ProblemInfoClass> problemDic = new List<ProblemInfoClass>();
+    private List<ProblemInfoClass> problems = new List<ProblemInfoClass>();
     public static List<int> saveDic = new List<int>();       //未出现的Key
     
     /// <summary>
@@ -30,10 +30,8 @@ public class GetProblem : MonoBehaviour
     }
     public ProblemInfoClass getProblemInfoById(int id)
     {     //相应的Key怎么
-        ProblemInfoClass info = new ProblemInfoClass();
-        // id indexes saveDic, the unused keys, not problemDic itself.
-        info = problemDic[saveDic[id]];
-        return info;
+        // id indexes saveDic, the unused keys, not problems itself.
+        return problems[saveDic[id]];
     }
 
     public void deleteById(int id)
@@ -44,7 +42,7 @@ public class GetProblem : MonoBehaviour
     public void restartGetProblem() {
         if (saveDic.Count<=0)
         {
-            for (int i = 0; i < problemDic.Count; i++)
+            for (int i = 0; i < problems.Count; i++)
             {
                 saveDic.Add(i);
             }
@@ -67,7 +65,7 @@ public class GetProblem : MonoBehaviour
         {
             problemStr = HELP.text;
         }
-        problemDic = new List<ProblemInfoClass>();
+        problems = new List<ProblemInfoClass>();
         // Each line needs 6 comma fields, and field 4 must be "type/number"; empty lines, such as
         // a trailing newline, are skipped.
         string[] rows=problemStr.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
@@ -85,7 +83,7 @@ public class GetProblem : MonoBehaviour
             info.gameType = typeAndAnswerId[0];
             info.answerId = int.Parse(typeAndAnswerId[1]);
             info.musicName = fields[5];
-            problemDic.Add(info);
+            problems.Add(info);
             count++;
         }
         // A fresh empty pool is filled with every index 0..n-1.
