@@ -76,9 +76,7 @@ public class GameAction : MonoBehaviour
         // The upper bound is exclusive, so randomRange indexes the pool of unused questions, from
         // 0 to problemCount - 1; an empty pool would make the lookup below fail.
         randomRange = Random.Range(0, problemCount);        //随机题目
-        ProblemInfoClass problemInfo = new ProblemInfoClass();
-
-        problemInfo = GetProblem._instance.getProblemInfoById(randomRange);
+        ProblemInfoClass problemInfo = GetProblem._instance.getProblemInfoById(randomRange);
         if (globe.LevelNumber == config.gameLevelLXH)
         {
             musicSourc.clip = Resources.Load("musicLXH/" + problemInfo.musicName) as AudioClip;

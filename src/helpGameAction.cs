@@ -95,7 +95,7 @@ public class helpGameAction : MonoBehaviour {
 		yield return new WaitForSeconds(6.6f);
 		depthMaskAnimation.winQuadShow();
 		nextLevel.SetActive(true);
-		fingerGameObj.transform.position=new Vector3(nextLevelButton.transform.position.x,nextLevelButton.transform.position.y,nextLevelButton.transform.position.z);
+		fingerGameObj.transform.position=nextLevelButton.transform.position;
 	}
 
 	void getProblem()
