@@ -18,7 +18,7 @@ public class GameAction : MonoBehaviour
     public GameObject     nextLevel;
     public GameObject     restartMusicPlay;
     public GameObject     selectGhostObj;
-    public static int     hp = 3;
+    public static int     hp = config.maxHp;
     private int           lifeCount;
     public List<GameObject> lifeArray = new List<GameObject>();
     

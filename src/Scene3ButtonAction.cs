@@ -151,6 +151,6 @@ public class Scene3ButtonAction : MonoBehaviour
 
     public void returnIndexPage()
     {
-        Application.LoadLevel(0);
+        Application.LoadLevel(config.gameStart);
     }
 }

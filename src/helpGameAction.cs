@@ -47,7 +47,7 @@ public class helpGameAction : MonoBehaviour {
 	/// Static, so lives carry over between scene loads and are not reset when this object starts
 	/// again.
 	/// </summary>
-	public static int hp = 3;
+	public static int hp = config.maxHp;
 
 	void Start () 
 	{
