@@ -122,10 +122,11 @@ public class RoundTests
     public void EmptyLinesInAQuestionFileAreSkipped()
     {
         Host.ToGame();
-        var lines = Host.Questions("LXH.txt").Select(fields => string.Join(",", fields));
+        var questions = Host.Questions("LXH.txt");
+        var lines = questions.Select(fields => string.Join(",", fields));
         GetProblem._instance.LXH = new TextAsset(string.Join("\n\n", lines) + "\n");
         GetProblem._instance.explainTxt();
-        Assert.Equal(Host.Questions("LXH.txt").Length, GetProblem._instance.getCount());
+        Assert.Equal(questions.Length, GetProblem._instance.getCount());
     }
 
     [Fact]
